@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+public class unuseds : MonoBehaviour
+{
+
+public unuseds ()
+{
+}
+}
