@@ -260,8 +260,9 @@ public class InventoryController : MonoBehaviour
 								globs.inventorySlots [globs.slotIndex, 0] = 0;
 						}
 				}
-				inventorySave ();
-				
+				if (!inventorySave ()) {
+						return;
+				}
 				screens.show ("inventory", -1, -1, string.Empty);
 				dialogs.show ("Inventory saved", "Inventory saved", string.Empty, "Okay");
 		}
@@ -293,8 +294,8 @@ public class InventoryController : MonoBehaviour
 				return true;
 		}
 
-		public static void inventorySave(){
-				int inventoryBytesLen = globs.posInventoryStart + (globs.local_player.Length - globs.posInventoryEnds + 1);
+		public static bool inventorySave(){
+				int inventoryBytesLen = globs.posInventoryStart + (globs.local_player.Length - globs.posInventoryEnds);
 				
 				byte[] ff21 = new byte[] { 9, 9, 0, 73, 110, 118, 101, 110, 116, 111, 114, 121 };
 				
@@ -378,9 +379,11 @@ public class InventoryController : MonoBehaviour
 				}
 				if (wrapperC.leveldbWrite (globs.directoriesWorlds [globs.directoryIndexCurrent] + "db/", "~local_player", ffff4u)) {
 						dialogs.show ("Inventory Saved:", "Inventory saved successfully.", "Cancel", "Okay");
+						return true;
 				} else {
 						dialogs.show ("ERROR: Inventory Not Saved:", "Inventory can't be saved. Please double check that your world is not open in MCPE currently!", "Cancel", "Okay");
 				}
+				return false;
 		}
 				
 

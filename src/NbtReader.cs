@@ -46,7 +46,7 @@ public class NbtReader : MonoBehaviour {
 
                 case 1:
                     counterBytes++;
-                    Tags.Add(nameGet(getBigEndian(2)), getBigEndian(1));
+                    Tags[nameGet(getBigEndian(2))] = getBigEndian(1);
                     // TAG_Byte
                     // Name for the tag read first. (It may have no name.)
                     // Then a signed 8 - bit value.
@@ -54,7 +54,7 @@ public class NbtReader : MonoBehaviour {
 
                 case 2:
                     counterBytes++;
-                    Tags.Add(nameGet(getBigEndian(2)), getBigEndian(2));
+                    Tags[nameGet(getBigEndian(2))] = getBigEndian(2);
                     // TAG_Short;
                     // Name for the tag read first. (It may have no name.)
                     // Then a signed big-endian 16-bit integer.
@@ -62,7 +62,7 @@ public class NbtReader : MonoBehaviour {
 
                 case 9:
                     counterBytes++;
-                    Tags.Add(nameGet(getBigEndian(2)), getBigEndian(2));
+                    Tags[nameGet(getBigEndian(2))] = getBigEndian(2);
                     // TAG_List
                     // Name for the tag read first. (It may have no name.)
                     // Then a single byte indicating the ID of the tag type from which all the tags in this list are of.
