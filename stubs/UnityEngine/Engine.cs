@@ -262,7 +262,7 @@ namespace UnityEngine {
 
 	// The host's part: runs frames on a fixed clock, presses keys, and starts a scene anew.
 	public static class EngineHost {
-		public const float frameSeconds = 0.02f;
+		const float frameSeconds = 0.02f;
 		internal static List<GameObject> roots = new List<GameObject> ();
 		internal static List<Coroutine> coroutines = new List<Coroutine> ();
 		internal static List<KeyCode> keysDown = new List<KeyCode> ();
@@ -275,7 +275,7 @@ namespace UnityEngine {
 			keysPressed.Add (key);
 		}
 
-		public static void frame () {
+		static void frame () {
 			keysDown = keysPressed;
 			keysPressed = new List<KeyCode> ();
 			foreach (GameObject tempObject in activeObjects ()) {
