@@ -37,7 +37,7 @@ namespace UnityEngine {
 		public string tag { get; set; } = "Untagged";
 		public Transform transform { get; private set; }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public GameObject (string name) {
 			this.name = name;
