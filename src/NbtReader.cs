@@ -62,7 +62,9 @@ public class NbtReader : MonoBehaviour {
 
                 case 9:
                     counterBytes++;
-                    Tags[nameGet(getBigEndian(2))] = getBigEndian(2);
+                    string listName = nameGet(getBigEndian(2));
+                    counterBytes++;
+                    Tags[listName] = getBigEndian(4);
                     // TAG_List
                     // Name for the tag read first. (It may have no name.)
                     // Then a single byte indicating the ID of the tag type from which all the tags in this list are of.
@@ -73,6 +75,7 @@ public class NbtReader : MonoBehaviour {
 
                 case 10:
                     counterBytes++;
+                    nameGet(getBigEndian(2));
                     break;
 
                 default:

@@ -254,6 +254,12 @@ public class JobTests : IDisposable {
 		Assert.True (NbtReader.Load (record (14)));
 		Assert.Equal (300, NbtReader.Tags ["Air"]);
 		Assert.True (NbtReader.Tags.ContainsKey ("Count"));
+		List<byte> tempBytes = new List<byte> ();
+		tag (tempBytes, 10, "Abilities");
+		tempBytes.AddRange (record (14));
+		NbtReader.Load (tempBytes.ToArray ());
+		Assert.Equal (new[] { "Air", "Inventory", "Count", "Damage" }, NbtReader.Tags.Keys);
+		Assert.Equal (14, NbtReader.Tags ["Inventory"]);
 	}
 
 	[Fact]
