@@ -27,16 +27,12 @@ public class NbtReader : MonoBehaviour {
         Tags = new Dictionary < string, object > ();
         counterBytes = 0;
         bytes = values;
-        string qq = "Air";
-        Dictionary < string, int > zz = new Dictionary < string, int > ();
-        string p = "type";
-        zz.Add(p, 2);
-        string pp = "value";
-        int aa = 347;
-        zz.Add(pp, aa);
-        Tags.Add(qq, zz);
+        Dictionary < string, int > airTag = new Dictionary < string, int > ();
+        airTag.Add("type", 2);
+        airTag.Add("value", 347);
+        Tags.Add("Air", airTag);
 
-        Tags[qq] = new { type = 2 , value = 347 };
+        Tags["Air"] = new { type = 2 , value = 347 };
         while (counterBytes < 60 && counterBytes < bytes.Length) {
             switch (bytes[counterBytes]) {
                 case 0:
@@ -105,7 +101,7 @@ public class NbtReader : MonoBehaviour {
         }
         int outInt = 0;
         for (int i = 0; i < len; i++) {
-            outInt += (int) bytes[counterBytes] * (int) System.Math.Pow(256, i);
+            outInt += bytes[counterBytes] * (int) System.Math.Pow(256, i);
             counterBytes++;
         }
         return outInt;
