@@ -69,30 +69,30 @@ public class nbtQuickDirty : MonoBehaviour {
         return inventorySlots;
     }
 
-    static int[, ] arrayFill(int[, ] sloti, byte[] byteSearchIn, int orderInArray, byte[] byto, int posInventoryStart, int posInventoryEnds, int posInventorySlotsCount, bool id2 = false) {
-        int iu = 0; // slot number
-        int posi = posInventoryStart;
-        while (posi != -1 && iu < posInventorySlotsCount) {
-            posi = findBytes(byto, byteSearchIn, posi + 1, posInventoryEnds);
-            if (posi != -1 && iu < posInventorySlotsCount) {
-                int valuePos = posi + byto.Length;
-                if (valuePos >= byteSearchIn.Length || ((id2 || byteSearchIn[posi] != 0x01) && valuePos + 1 >= byteSearchIn.Length)) {
+    static int[, ] arrayFill(int[, ] inventorySlots, byte[] byteSearchIn, int orderInArray, byte[] byteSearchFor, int posInventoryStart, int posInventoryEnds, int posInventorySlotsCount, bool isId = false) {
+        int slotNumber = 0;
+        int position = posInventoryStart;
+        while (position != -1 && slotNumber < posInventorySlotsCount) {
+            position = findBytes(byteSearchFor, byteSearchIn, position + 1, posInventoryEnds);
+            if (position != -1 && slotNumber < posInventorySlotsCount) {
+                int valuePos = position + byteSearchFor.Length;
+                if (valuePos >= byteSearchIn.Length || ((isId || byteSearchIn[position] != 0x01) && valuePos + 1 >= byteSearchIn.Length)) {
                     break;
                 }
-                if (id2) {
-                    sloti[iu, orderInArray] = byteSearchIn[posi + byto.Length];
-                    sloti[iu, orderInArray + 1] = byteSearchIn[posi + byto.Length + 1];
+                if (isId) {
+                    inventorySlots[slotNumber, orderInArray] = byteSearchIn[position + byteSearchFor.Length];
+                    inventorySlots[slotNumber, orderInArray + 1] = byteSearchIn[position + byteSearchFor.Length + 1];
                 } else {
-                    if (byteSearchIn[posi] == 0x01) {
-                        sloti[iu, orderInArray] = byteSearchIn[posi + byto.Length];
+                    if (byteSearchIn[position] == 0x01) {
+                        inventorySlots[slotNumber, orderInArray] = byteSearchIn[position + byteSearchFor.Length];
                     } else {
-                        sloti[iu, orderInArray] = byteSearchIn[posi + byto.Length] + (byteSearchIn[posi + byto.Length + 1] * 256);
+                        inventorySlots[slotNumber, orderInArray] = byteSearchIn[position + byteSearchFor.Length] + (byteSearchIn[position + byteSearchFor.Length + 1] * 256);
                     }
                 }
-                iu++;
+                slotNumber++;
             }
         }
-        return sloti;
+        return inventorySlots;
     }
 
     public static int findBytes(byte[] byteSearchFor, byte[] byteSearchIn, int startPosition = 0, int endPosition = 0) {
