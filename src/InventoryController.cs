@@ -193,26 +193,26 @@ public class InventoryController : MonoBehaviour
 		}
 
 		//---------------------------------------------
-		public static int[,] inventoryDeleteArrItem(int[,] sloti, int indexo) {
-				int[,] tempo = null;
+		public static int[,] inventoryDeleteArrItem(int[,] inventorySlots, int index) {
+				int[,] tempSlots = null;
 				int tempITerator;
 				int tempJIterator;
 
-				int tempMax = sloti.GetLength (0) - 1;
-				int tempMaxC = sloti.GetLength (1);
+				int tempMax = inventorySlots.GetLength (0) - 1;
+				int tempMaxC = inventorySlots.GetLength (1);
 
-				for (tempITerator = indexo; tempITerator < tempMax; tempITerator++) {//count
+				for (tempITerator = index; tempITerator < tempMax; tempITerator++) {//count
 						for (tempJIterator = 0; tempJIterator < tempMaxC; tempJIterator++) {//type
-								sloti [tempITerator, tempJIterator] = sloti [tempITerator + 1, tempJIterator];
+								inventorySlots [tempITerator, tempJIterator] = inventorySlots [tempITerator + 1, tempJIterator];
 						}
 				}
-				tempo = new int[tempMax, tempMaxC];
+				tempSlots = new int[tempMax, tempMaxC];
 				for (tempITerator = 0; tempITerator < tempMax; tempITerator++) {//count
 						for (tempJIterator = 0; tempJIterator < tempMaxC; tempJIterator++) {//type
-								tempo [tempITerator, tempJIterator] = sloti [tempITerator, tempJIterator];
+								tempSlots [tempITerator, tempJIterator] = inventorySlots [tempITerator, tempJIterator];
 						}
 				}
-				return tempo;
+				return tempSlots;
 
 		}
 
