@@ -417,8 +417,8 @@ public class InventoryController : MonoBehaviour
 					
 					for (tempI = 0; tempI < tempMaxI; tempI++) {
 						if (blockSearch != string.Empty) {
-							bool tempo = (BlockIds.blocks [tempI, 1].IndexOf (blockSearch, StringComparison.OrdinalIgnoreCase) >= 0);
-							if (!tempo) {
+							bool tempFound = (BlockIds.blocks [tempI, 1].IndexOf (blockSearch, StringComparison.OrdinalIgnoreCase) >= 0);
+							if (!tempFound) {
 								continue;
 							}
 						}
