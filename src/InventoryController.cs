@@ -297,9 +297,9 @@ public class InventoryController : MonoBehaviour
 		public static bool inventorySave(){
 				int inventoryBytesLen = globs.posInventoryStart + (globs.local_player.Length - globs.posInventoryEnds);
 				
-				byte[] ff21 = new byte[] { 9, 9, 0, 73, 110, 118, 101, 110, 116, 111, 114, 121 };
+				byte[] inventoryListTag = new byte[] { 9, 9, 0, 73, 110, 118, 101, 110, 116, 111, 114, 121 };
 				
-				inventoryBytesLen += ff21.Length;
+				inventoryBytesLen += inventoryListTag.Length;
 				int len = globs.inventorySlots.GetLength (0);
 				int r1 = len / (int)Mathf.Pow (256, 3);
 				int r2 = len - (r1 * (int)Mathf.Pow (256, 3));
@@ -308,8 +308,8 @@ public class InventoryController : MonoBehaviour
 				int r4 = r2 / 256;
 				r2 = r2 - (r4 * 256);
 				int r5 = r2;
-				byte[] ff7 = new byte[] { 10, (byte)r5, (byte)r4, (byte)r3, (byte)r1 };
-				inventoryBytesLen += ff7.Length;
+				byte[] inventoryListCount = new byte[] { 10, (byte)r5, (byte)r4, (byte)r3, (byte)r1 };
+				inventoryBytesLen += inventoryListCount.Length;
 
 				int qty = globs.inventorySlots.GetLength (0);
 				inventoryBytesLen += (qty * 9);
@@ -317,67 +317,67 @@ public class InventoryController : MonoBehaviour
 				inventoryBytesLen += (qty * 8);
 				inventoryBytesLen += (qty * 7);
 				inventoryBytesLen += (qty * 1);
-				byte[] ffff4u = new byte[inventoryBytesLen];
-				int g1, g2, g3;
-				g1 = 0;
+				byte[] inventoryBytes = new byte[inventoryBytesLen];
+				int position, g2, g3;
+				position = 0;
 				for (g2 = 0; g2 < globs.posInventoryStart; g2++) {
-					ffff4u [g1] = globs.local_player [g2];
-					g1++;
+					inventoryBytes [position] = globs.local_player [g2];
+					position++;
 				}
 				
-				for (g2 = 0; g2 < ff21.Length; g2++) {
-					ffff4u [g1] = ff21 [g2];
-					g1++;
+				for (g2 = 0; g2 < inventoryListTag.Length; g2++) {
+					inventoryBytes [position] = inventoryListTag [g2];
+					position++;
 				}
-				for (g2 = 0; g2 < ff7.Length; g2++) {
-					ffff4u [g1] = ff7 [g2];
-					g1++;
+				for (g2 = 0; g2 < inventoryListCount.Length; g2++) {
+					inventoryBytes [position] = inventoryListCount [g2];
+					position++;
 				}
 				for (g2 = 0; g2 < globs.inventorySlots.GetLength (0); g2++) {
-					ffff4u [g1] = 1; g1++;	//type
+					inventoryBytes [position] = 1; position++;	//type
 
-					ffff4u [g1] = 5; g1++;	//name_len
-					ffff4u [g1] = 0; g1++;
-					ffff4u [g1] = (byte)'C'; g1++;
-					ffff4u [g1] = (byte)'o'; g1++;
-					ffff4u [g1] = (byte)'u'; g1++;
-					ffff4u [g1] = (byte)'n'; g1++;
-					ffff4u [g1] = (byte)'t'; g1++;
-					ffff4u [g1] = (byte)globs.inventorySlots [g2, 0]; g1++;
-					ffff4u [g1] = 2; g1++;	//type
-					ffff4u [g1] = 6; g1++;	//name_len
-					ffff4u [g1] = 0; g1++;
-					ffff4u [g1] = (byte)'D'; g1++;
-					ffff4u [g1] = (byte)'a'; g1++;
-					ffff4u [g1] = (byte)'m'; g1++;
-					ffff4u [g1] = (byte)'a'; g1++;
-					ffff4u [g1] = (byte)'g'; g1++;
-					ffff4u [g1] = (byte)'e'; g1++;
-					ffff4u [g1] = (byte)(globs.inventorySlots [g2, 1] % 256); g1++;
-					ffff4u [g1] = (byte)(globs.inventorySlots [g2, 1] / 256); g1++;
-					ffff4u [g1] = 1; g1++;	//type
-					ffff4u [g1] = 4; g1++;	//name_len
-					ffff4u [g1] = 0; g1++;
-					ffff4u [g1] = (byte)'S'; g1++;
-					ffff4u [g1] = (byte)'l'; g1++;
-					ffff4u [g1] = (byte)'o'; g1++;
-					ffff4u [g1] = (byte)'t'; g1++;
-					ffff4u [g1] = (byte)(globs.inventorySlots [g2, 2]); g1++;
-					ffff4u [g1] = 2; g1++;	//type
-					ffff4u [g1] = 2; g1++;	//name_len
-					ffff4u [g1] = 0; g1++;
-					ffff4u [g1] = (byte)'i'; g1++;
-					ffff4u [g1] = (byte)'d'; g1++;
-					ffff4u [g1] = (byte)(globs.inventorySlots [g2, 3]); g1++;
-					ffff4u [g1] = (byte)(globs.inventorySlots [g2, 4]); g1++;
+					inventoryBytes [position] = 5; position++;	//name_len
+					inventoryBytes [position] = 0; position++;
+					inventoryBytes [position] = (byte)'C'; position++;
+					inventoryBytes [position] = (byte)'o'; position++;
+					inventoryBytes [position] = (byte)'u'; position++;
+					inventoryBytes [position] = (byte)'n'; position++;
+					inventoryBytes [position] = (byte)'t'; position++;
+					inventoryBytes [position] = (byte)globs.inventorySlots [g2, 0]; position++;
+					inventoryBytes [position] = 2; position++;	//type
+					inventoryBytes [position] = 6; position++;	//name_len
+					inventoryBytes [position] = 0; position++;
+					inventoryBytes [position] = (byte)'D'; position++;
+					inventoryBytes [position] = (byte)'a'; position++;
+					inventoryBytes [position] = (byte)'m'; position++;
+					inventoryBytes [position] = (byte)'a'; position++;
+					inventoryBytes [position] = (byte)'g'; position++;
+					inventoryBytes [position] = (byte)'e'; position++;
+					inventoryBytes [position] = (byte)(globs.inventorySlots [g2, 1] % 256); position++;
+					inventoryBytes [position] = (byte)(globs.inventorySlots [g2, 1] / 256); position++;
+					inventoryBytes [position] = 1; position++;	//type
+					inventoryBytes [position] = 4; position++;	//name_len
+					inventoryBytes [position] = 0; position++;
+					inventoryBytes [position] = (byte)'S'; position++;
+					inventoryBytes [position] = (byte)'l'; position++;
+					inventoryBytes [position] = (byte)'o'; position++;
+					inventoryBytes [position] = (byte)'t'; position++;
+					inventoryBytes [position] = (byte)(globs.inventorySlots [g2, 2]); position++;
+					inventoryBytes [position] = 2; position++;	//type
+					inventoryBytes [position] = 2; position++;	//name_len
+					inventoryBytes [position] = 0; position++;
+					inventoryBytes [position] = (byte)'i'; position++;
+					inventoryBytes [position] = (byte)'d'; position++;
+					inventoryBytes [position] = (byte)(globs.inventorySlots [g2, 3]); position++;
+					inventoryBytes [position] = (byte)(globs.inventorySlots [g2, 4]); position++;
 
-					ffff4u [g1] = 0; g1++;
+					inventoryBytes [position] = 0; position++;
 				}
 				for (g3 = globs.posInventoryEnds; g3 < globs.local_player.Length; g3++) {
-					ffff4u [g1] = globs.local_player [g3];
-					g1++;
+					inventoryBytes [position] = globs.local_player [g3];
+					position++;
 				}
-				if (wrapperC.leveldbWrite (globs.directoriesWorlds [globs.directoryIndexCurrent] + "db/", "~local_player", ffff4u)) {
+				if (wrapperC.leveldbWrite (globs.directoriesWorlds [globs.directoryIndexCurrent] + "db/", "~local_player", inventoryBytes)) {
 						dialogs.show ("Inventory Saved:", "Inventory saved successfully.", "Cancel", "Okay");
 						return true;
 				} else {
