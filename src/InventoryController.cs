@@ -60,7 +60,7 @@ public class InventoryController : MonoBehaviour
 						if (tempInventoryList) {
 										int tempColumnCounter = 0;
 										int tempInventorySlotsLen = globs.inventorySlots.GetLength (0);
-										GameObject tempInventoryRow = GameObject.Instantiate (prefabInventoryRow) as GameObject;
+										GameObject tempInventoryRow = GameObject.Instantiate (prefabInventoryRow);
 										tempInventoryRow.transform.SetParent (tempInventoryList.transform);
 										int tempMaxI;
 										if (globs.inventorySlots.GetLength (0) < 46) {
@@ -75,7 +75,7 @@ public class InventoryController : MonoBehaviour
 												//row spawn
 												if (tempColumnCounter > globs.inventoryListColumnNumber - 1) {
 														tempColumnCounter = 0;
-														tempInventoryRow = GameObject.Instantiate (prefabInventoryRow) as GameObject;
+														tempInventoryRow = GameObject.Instantiate (prefabInventoryRow);
 														tempInventoryRow.transform.SetParent (tempInventoryList.transform);
 														tempInventoryRow.name = "inventoryRow_" + globs.inventoryRowCounter;
 														globs.inventoryRowCounter++;
@@ -84,7 +84,7 @@ public class InventoryController : MonoBehaviour
 												
 												//cell spawn
 												GameObject tempInventoryCell = null;
-												tempInventoryCell = GameObject.Instantiate (prefabInventoryCell) as GameObject;
+												tempInventoryCell = GameObject.Instantiate (prefabInventoryCell);
 												tempInventoryCell.transform.SetParent (tempInventoryRow.transform);
 												tempInventoryCell.name = "inventorySlot_" + globs.inventorySlots [i, 2];
 												tempInventoryCell.tag = "inventorySlot";
@@ -133,7 +133,7 @@ public class InventoryController : MonoBehaviour
 				if (tempInventoryList) {
 						GameObject tempInventoryRow = GameObject.Find ("inventoryRow_" + (globs.inventoryRowCounter - 1));
 						if (!tempInventoryRow) {
-								tempInventoryRow = GameObject.Instantiate (prefabInventoryRow) as GameObject;
+								tempInventoryRow = GameObject.Instantiate (prefabInventoryRow);
 								tempInventoryRow.transform.SetParent (tempInventoryList.transform);
 								tempInventoryRow.name = "inventoryRow_" + globs.inventoryRowCounter;
 								globs.inventoryRowCounter++;
@@ -142,14 +142,14 @@ public class InventoryController : MonoBehaviour
 						Button[] tempHolder = tempInventoryRow.GetComponentsInChildren<Button> ();
 						Debug.Log ("------------------------------------------------------------------------------------------------==>tempHolder.Length==>" + tempHolder.Length);
 						if (tempHolder.Length >= globs.inventoryListColumnNumber) {
-								tempInventoryRow = GameObject.Instantiate (prefabInventoryRow) as GameObject;
+								tempInventoryRow = GameObject.Instantiate (prefabInventoryRow);
 								tempInventoryRow.transform.SetParent (tempInventoryList.transform);
 								tempInventoryRow.name = "inventoryRow_" + globs.inventoryRowCounter;
 								globs.inventoryRowCounter++;
 						}
 						
 						GameObject tempInventoryCell = null;
-						tempInventoryCell = GameObject.Instantiate (prefabInventoryCell) as GameObject;
+						tempInventoryCell = GameObject.Instantiate (prefabInventoryCell);
 						tempInventoryCell.transform.SetParent (tempInventoryRow.transform);
 						tempInventoryCell.name = "inventorySlot_" + (globs.inventorySlots.GetLength (0));
 						globs.inventoryCounter = globs.inventorySlots.GetLength (0);
@@ -423,7 +423,7 @@ public class InventoryController : MonoBehaviour
 							}
 						}
 						GameObject tempBlockSearch = null;
-						tempBlockSearch = GameObject.Instantiate (prefabBlockSearchCell) as GameObject;
+						tempBlockSearch = GameObject.Instantiate (prefabBlockSearchCell);
 						tempBlockSearch.transform.SetParent (tempBockSeachList.transform);
 						tempBlockSearch.name = "blockSearchItem_" + tempI;
 						tempBlockSearch.tag = "blockSearchItem";

@@ -25,7 +25,7 @@ public static class menuMain {
 	}
 
 	static void buttonAdd (string name, string label, UnityAction action) {
-		GameObject tempButton = GameObject.Instantiate (prefabButtonMenuMain) as GameObject;
+		GameObject tempButton = GameObject.Instantiate (prefabButtonMenuMain);
 		tempButton.transform.SetParent (globs.screenPanels ["menuMain"].transform);
 		tempButton.name = name;
 		tempButton.GetComponentInChildren<Text> ().text = label;

@@ -63,7 +63,7 @@ public static class screens {
 		}
 		GameObject tempList = GameObject.Find ("02_01_content");
 		for (int i = 0; i < globs.directoriesWorlds.Length; i++) {
-			GameObject tempCell = GameObject.Instantiate (prefabWorldListCell) as GameObject;
+			GameObject tempCell = GameObject.Instantiate (prefabWorldListCell);
 			tempCell.transform.SetParent (tempList.transform);
 			tempCell.name = "worldListCell_" + i;
 			tempCell.tag = "worldListCell";
