@@ -90,7 +90,7 @@ public class JobTests : IDisposable {
 	const string openSlot9 = "click inventorySlot_9";
 
 	[Fact]
-	public void J1_start_lists_each_world_by_name () {
+	public void start_lists_each_world_by_name () {
 		world ("b", "Beta", record (14));
 		world ("a", "Alpha", record (14));
 		string tempScreen = run ();
@@ -98,7 +98,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J1_J10_no_worlds_dialog_over_the_list_and_its_ok_opens_the_store () {
+	public void no_worlds_dialog_over_the_list_and_its_ok_opens_the_store () {
 		string tempScreen = run ();
 		Assert.Contains ("02_01_button_menu: Menu\n09_01_textTitle: No MCPE worlds found!", tempScreen);
 		Assert.DoesNotContain ("09_01_textTitle", run ("click 09_01_button_cancel"));
@@ -107,7 +107,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J2_a_world_cell_opens_that_world_and_back_returns_to_it () {
+	public void a_world_cell_opens_that_world_and_back_returns_to_it () {
 		world ("a", "Alpha", record (14));
 		world ("b", "Beta", record (14));
 		Assert.Contains ("03_01_textWorldName: Beta\n", run ("click worldListCell_1"));
@@ -115,7 +115,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J3_inventory_lists_the_slots_9_to_44_that_are_not_empty () {
+	public void inventory_lists_the_slots_9_to_44_that_are_not_empty () {
 		world ("a", "Alpha", record (50));
 		string tempScreen = run ("click worldListCell_0", "click 03_01_button_inventory");
 		Assert.Contains ("inventorySlot_9/count: 9\n", tempScreen);
@@ -125,7 +125,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J3_J10_a_world_without_the_record_or_the_list_shows_its_error_and_cancel_closes_it () {
+	public void a_world_without_the_record_or_the_list_shows_its_error_and_cancel_closes_it () {
 		world ("a", "Alpha", null);
 		world ("b", "Beta", record (0));
 		Assert.Contains ("09_01_textTitle: Error in reading MCPE world!", run ("click worldListCell_0", "click 03_01_button_inventory"));
@@ -136,14 +136,14 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J4_editing_a_slot_fills_its_fields_and_a_count_of_0_shows_64 () {
+	public void editing_a_slot_fills_its_fields_and_a_count_of_0_shows_64 () {
 		world ("a", "Alpha", record (14));
 		Assert.Contains ("06_01_01_02_02_inputItemID: 11\n06_01_01_02_05_inputItemDamage: 2\n06_01_01_02_07_inputAmount: 10\n", run ("click worldListCell_0", "click 03_01_button_inventory", "click inventorySlot_10"));
 		Assert.Contains ("06_01_01_02_07_inputAmount: 64\n", run ("click worldListCell_0", "click 03_01_button_inventory", "click inventorySlot_12"));
 	}
 
 	[Fact]
-	public void J5_save_writes_the_record_back_and_lists_it_again () {
+	public void save_writes_the_record_back_and_lists_it_again () {
 		string tempDb = world ("a", "Alpha", record (14));
 		string tempScreen = run ("click worldListCell_0", "click 03_01_button_inventory", openSlot9,
 			"type 06_01_01_02_02_inputItemID 57", "type 06_01_01_02_05_inputItemDamage not a number", "type 06_01_01_02_07_inputAmount 12", "click 06_01_button_save");
@@ -157,7 +157,7 @@ public class JobTests : IDisposable {
 	[DllImport ("libleveldb.so.1d")] static extern void leveldb_close (IntPtr db);
 
 	[Fact]
-	public void J5_a_world_open_elsewhere_is_not_saved () {
+	public void a_world_open_elsewhere_is_not_saved () {
 		string tempDb = world ("a", "Alpha", record (14));
 		string tempScreen = run ("click worldListCell_0", "click 03_01_button_inventory", openSlot9);
 		IntPtr tempOpen = leveldb_open (leveldb_options_create (), tempDb, out IntPtr tempError);
@@ -168,7 +168,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J6_an_added_slot_opens_in_slot_edit_and_is_saved () {
+	public void an_added_slot_opens_in_slot_edit_and_is_saved () {
 		string tempDb = world ("a", "Alpha", record (14));
 		string tempScreen = run ("click worldListCell_0", "click 03_01_button_inventory", "click 04_01_button_add_slot");
 		Assert.Contains ("06_01_01_02_02_inputItemID: 46\n06_01_01_02_05_inputItemDamage: 0\n06_01_01_02_07_inputAmount: 64\n", tempScreen);
@@ -178,7 +178,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J7_block_search_lists_filters_and_fills_slot_edit () {
+	public void block_search_lists_filters_and_fills_slot_edit () {
 		world ("a", "Alpha", record (14));
 		string tempScreen = run ("click worldListCell_0", "click 03_01_button_inventory", openSlot9, "click 06_01_button_search");
 		Assert.Equal (BlockIds.blocks.GetLength (0), count (tempScreen, "/blockSearchItem_"));
@@ -192,7 +192,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J8_a_PRO_block_of_either_table_is_refused_and_nothing_is_written () {
+	public void a_PRO_block_of_either_table_is_refused_and_nothing_is_written () {
 		string tempDb = world ("a", "Alpha", record (14));
 		run ("click worldListCell_0", "click 03_01_button_inventory", openSlot9);
 		foreach (string tempId in new[] { "237-7", "251-0", "201-2" }) {
@@ -207,7 +207,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J9_J11_the_unlock_answers_unpaid_and_only_a_test_can_make_it_succeed () {
+	public void the_unlock_answers_unpaid_and_only_a_test_can_make_it_succeed () {
 		string tempScreen = run ("click 02_01_button_menu");
 		Assert.Contains ("05_01_button_worlds: My worlds\n05_01_button_message: Send us a message\n05_01_button_pro: Unlock all block IDs (PRO)\n", tempScreen);
 		Assert.Contains ("09_01_textTitle: IAP failed!", Player.command ("click 05_01_button_pro"));
@@ -224,7 +224,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J12_the_toggle_shows_the_reply_field_and_send_hands_on_a_mailto_link () {
+	public void the_toggle_shows_the_reply_field_and_send_hands_on_a_mailto_link () {
 		run ("click 02_01_button_menu", "click 05_01_button_message", "type 08_01_01_02_02_inputItemID Hi & bye", "type 08_01_01_02_03_inputEmail me@example.org", "click 08_01_button_send");
 		Assert.DoesNotContain ("08_01_01_02_03_inputEmail", Player.command ("toggle 08_01_01_02_02_toggle_email"));
 		Player.command ("click 08_01_button_send");
@@ -234,14 +234,14 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J13_escape_presses_the_visible_back_button () {
+	public void escape_presses_the_visible_back_button () {
 		world ("a", "Alpha", record (14));
 		Assert.Contains ("03_01_button_inventory", run ("click worldListCell_0", "click 03_01_button_inventory", "key escape"));
 		Assert.Contains ("02_01_content/worldListCell_0", Player.command ("key escape"));
 	}
 
 	[Fact]
-	public void J14_the_inventory_rows_follow_the_screen_width () {
+	public void the_inventory_rows_follow_the_screen_width () {
 		world ("a", "Alpha", record (50));
 		string tempScreen = run ("width 480", "click worldListCell_0", "click 03_01_button_inventory");
 		Assert.Equal (2, count (tempScreen, "inventoryRow(Clone)/") / 2);
@@ -250,7 +250,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J15_NbtReader_reads_the_leading_tags_of_a_record_that_begins_with_Air () {
+	public void NbtReader_reads_the_leading_tags_of_a_record_that_begins_with_Air () {
 		Assert.True (NbtReader.Load (record (14)));
 		Assert.Equal (300, NbtReader.Tags ["Air"]);
 		Assert.True (NbtReader.Tags.ContainsKey ("Count"));
@@ -263,7 +263,7 @@ public class JobTests : IDisposable {
 	}
 
 	[Fact]
-	public void J16_inventoryDeleteArrItem_keeps_the_other_rows_in_order () {
+	public void inventoryDeleteArrItem_keeps_the_other_rows_in_order () {
 		int[,] tempSlots = { { 1, 2 }, { 3, 4 }, { 5, 6 } };
 		Assert.Equal (new int[,] { { 1, 2 }, { 5, 6 } }, InventoryController.inventoryDeleteArrItem (tempSlots, 1));
 	}
